@@ -23,7 +23,7 @@ while (!Application.isQuitting)
 
 public static class Scene
 {
-    public static List<GameObject> objects = new List<GameObject>();
+    static List<GameObject> objects = new List<GameObject>();
     public static controller board;
 
     static GameObject Make(string name, GameObject parent = null)
