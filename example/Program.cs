@@ -98,12 +98,12 @@ public static class Scene
     public static bool Click(string name)
     {
         var level = Application.loadedLevel;
-        var target = objects.FirstOrDefault(o => o.name == name && o.GetComponent<Button>() != null);
-        if (target == null || !target.GetComponent<Button>().interactable || !target.activeInHierarchy)
+        var target = objects.Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null && b.gameObject.name == name);
+        if (target == null || !target.interactable || !target.gameObject.activeInHierarchy)
         {
             return false;
         }
-        target.GetComponent<Button>().onClick.Invoke();
+        target.onClick.Invoke();
         if (Application.loadedLevel != level)
         {
             Load(Application.loadedLevel);
