@@ -12,8 +12,7 @@ public class adsunity : MonoBehaviour
     
     void Start()
     {
-        Button btn = yourButton.GetComponent<Button>();
-        btn.onClick.AddListener(TaskOnClick);
+        yourButton.onClick.AddListener(TaskOnClick);
     }
 
     void TaskOnClick()
